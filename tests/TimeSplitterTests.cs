@@ -44,6 +44,12 @@ public class TimeSplitterTests
             File.ReadAllLines(Path.Combine(splitted, "first.dat")));
         Assert.Equal(new[] { "0\t7\tv7", "1\t8\tv8", "2\t9\tv9", "3\t10\tv10" },
             File.ReadAllLines(Path.Combine(splitted, "second.dat")));
+
+        // No record falls on the second section's start: its records still go to its own file.
+        splitted = Path.Combine(Run(("toSplit.dat", "0\tv0\n2\tv2\n4\tv4\n6\tv6\n8\tv8\n10\tv10\n"),
+            ("parts.dat", "2\t4\tfirst\n5\t8\tsecond\n")), "splitted");
+        Assert.Equal(new[] { "0\t2\tv2", "1\t4\tv4" }, File.ReadAllLines(Path.Combine(splitted, "first.dat")));
+        Assert.Equal(new[] { "0\t6\tv6", "1\t8\tv8" }, File.ReadAllLines(Path.Combine(splitted, "second.dat")));
     }
 
     [Fact]

@@ -38,10 +38,10 @@ namespace ParseGnuplotFit
             {
                 // The summary is written beside the log, with .parsed added to the full file name.
                 string outPath = fitLogPath + ".parsed";
-                System.IO.StreamReader sr = new System.IO.StreamReader(this.fitLogPath);
+                using System.IO.StreamReader sr = new System.IO.StreamReader(this.fitLogPath);
                 // Opens in append mode, so each Parse adds a stamped section after earlier output
                 // in the same file.
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(outPath, true);
+                using System.IO.StreamWriter sw = new System.IO.StreamWriter(outPath, true);
 
                 sw.WriteLine("Reopened: " + DateTime.Now.ToString());
 

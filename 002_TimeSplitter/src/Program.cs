@@ -68,50 +68,60 @@ namespace TimeSplitter
                     Range actualRange = ranges.ElementAt(i);
                     StreamWriter inputFileWriter = new StreamWriter(actualRange.filename);
                     int counter = 0;
-                    while ((line = inputFileReader.ReadLine()) != null)
+                    try
                     {
-                        string[] words = line.Split('\t');
-                        int time = Convert.ToInt32(words[0]);
-                        // A record whose time equals the start of a section reopens that section's
-                        // file, truncating anything written there, and restarts numbering at 0.
-                        if (time == actualRange.from)
+                        while ((line = inputFileReader.ReadLine()) != null)
                         {
-                            inputFileWriter.Close();
-                            inputFileWriter.Dispose();
-                            inputFileWriter = new StreamWriter(actualRange.filename);
-                            counter = 0;
-                            line = counter + "\t" + line;
-                            inputFileWriter.WriteLine(line);
-                            counter++;
-                        }
-                        else if (time > actualRange.from && time < actualRange.to)
-                        {
-                            line = counter + "\t" + line;
-                            inputFileWriter.WriteLine(line);
-                            counter++;
-                        }
-                        else if (time == actualRange.to)
-                        {
-                            line = counter + "\t" + line;
-                            inputFileWriter.WriteLine(line);
-                            counter++;
-
-                            i++;
-                            if (i < ranges.Count)
+                            string[] words = line.Split('\t');
+                            int time = Convert.ToInt32(words[0]);
+                            // A record whose time equals the start of a section reopens that section's
+                            // file, truncating anything written there, and restarts numbering at 0.
+                            if (time == actualRange.from)
                             {
-                                actualRange = ranges.ElementAt(i);
-                            }
-                            else
-                            {
-                                // After the last section the remaining input is not read.
                                 inputFileWriter.Close();
                                 inputFileWriter.Dispose();
-                                break;
+                                inputFileWriter = new StreamWriter(actualRange.filename);
+                                counter = 0;
+                                line = counter + "\t" + line;
+                                inputFileWriter.WriteLine(line);
+                                counter++;
+                            }
+                            else if (time > actualRange.from && time < actualRange.to)
+                            {
+                                line = counter + "\t" + line;
+                                inputFileWriter.WriteLine(line);
+                                counter++;
+                            }
+                            else if (time == actualRange.to)
+                            {
+                                line = counter + "\t" + line;
+                                inputFileWriter.WriteLine(line);
+                                counter++;
+
+                                i++;
+                                if (i < ranges.Count)
+                                {
+                                    actualRange = ranges.ElementAt(i);
+                                    inputFileWriter.Close();
+                                    inputFileWriter.Dispose();
+                                    inputFileWriter = new StreamWriter(actualRange.filename);
+                                    counter = 0;
+                                }
+                                else
+                                {
+                                    // After the last section the remaining input is not read.
+                                    inputFileWriter.Close();
+                                    inputFileWriter.Dispose();
+                                    break;
+                                }
                             }
                         }
                     }
-                    inputFileWriter.Close();
-                    inputFileReader.Close();
+                    finally
+                    {
+                        inputFileWriter.Close();
+                        inputFileReader.Close();
+                    }
                 }
             }
         }

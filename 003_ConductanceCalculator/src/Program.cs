@@ -52,8 +52,8 @@ namespace ConductanceCalculator
             double le = length + h;
             double lambda2 = le / diameter;
             
-            // The factor is the ratio of the short-tube coefficient at the effective length le to
-            // the one at the plain length.
+            // The factor is the ratio of the conductance at the effective length le to the one at
+            // the plain length: short-tube coefficient over length, so the length ratio cancels.
             double f = ((15 + 12 * lambda2) / (20 + 38 * lambda2 + 12 * lambda2 * lambda2)) * ((20 + 38 * c + 12 * c * c)/(15 + 12 * c));
 
             return f;
