@@ -45,8 +45,8 @@ namespace ParseGnuplotFit
 
                 sw.WriteLine("Reopened: " + DateTime.Now.ToString());
 
-                string fnames = "";
-                string fns = "";
+                string functionNames = "";
+                string fileNames = "";
                 string par = "";
                 string values = "";
                 string errors = "";
@@ -60,31 +60,31 @@ namespace ParseGnuplotFit
                         // Keeps only the function text after the prefix; each fit contributes one
                         // tab-terminated column.
                         readString = readString.Substring(functionSequence.Length, readString.Length - functionSequence.Length);
-                        fnames = fnames + readString + "\t";
+                        functionNames = functionNames + readString + "\t";
                     }
                     else
                     {
                         if (readString.StartsWith(fileSequence))
                         {
-                            string[] fnsArray = readString.Split('\'');
+                            string[] fitLineParts = readString.Split('\'');
                             // Takes the text between the first pair of single quotes; a line
                             // starting with FIT that has no quote makes this index throw.
-                            fns = fns + fnsArray[1] + "\t";
+                            fileNames = fileNames + fitLineParts[1] + "\t";
 
                         }
                     }
                     // if invalid, print and reset
-                    if (readString.StartsWith(exitSequence) && fnames != "")
+                    if (readString.StartsWith(exitSequence) && functionNames != "")
                     {
                         // Decimal points become commas so the values read as numbers in locales
                         // that use a comma separator.
                         values = values.Replace(".", ",");
                         errors = errors.Replace(".", ",");
 
-                        sw.WriteLine("invalid" + "\t" + fnames + fns + par + values + errors);
+                        sw.WriteLine("invalid" + "\t" + functionNames + fileNames + par + values + errors);
 
-                        fnames = "";
-                        fns = "";
+                        functionNames = "";
+                        fileNames = "";
                         par = "";
                         values = "";
                         errors = "";
@@ -114,23 +114,23 @@ namespace ParseGnuplotFit
 
                                     if (showNames.Checked && showParameters.Checked)
                                     {
-                                        sw.WriteLine(fns + fnames + par + values + errors);
+                                        sw.WriteLine(fileNames + functionNames + par + values + errors);
                                     }
                                     else
                                     {
                                         if (showParameters.Checked)
-                                            sw.WriteLine(fns + par + values + errors);
+                                            sw.WriteLine(fileNames + par + values + errors);
                                         else
                                         {
                                             if (showNames.Checked)
-                                                sw.WriteLine(fns + fnames + values + errors);
+                                                sw.WriteLine(fileNames + functionNames + values + errors);
                                             else
-                                                sw.WriteLine(fns + values + errors);
+                                                sw.WriteLine(fileNames + values + errors);
                                         }
                                     }
 
-                                    fnames = "";
-                                    fns = "";
+                                    functionNames = "";
+                                    fileNames = "";
                                     par = "";
                                     values = "";
                                     errors = "";
@@ -143,10 +143,10 @@ namespace ParseGnuplotFit
                                         values = values.Replace(".", ",");
                                         errors = errors.Replace(".", ",");
 
-                                        sw.WriteLine("invalid" + "\t" + fnames + fns + par + values + errors);
+                                        sw.WriteLine("invalid" + "\t" + functionNames + fileNames + par + values + errors);
 
-                                        fnames = "";
-                                        fns = "";
+                                        functionNames = "";
+                                        fileNames = "";
                                         par = "";
                                         values = "";
                                         errors = "";
@@ -201,7 +201,7 @@ namespace ParseGnuplotFit
                 sr.Close();
                 sr.Dispose();
 
-                System.Windows.Forms.MessageBox.Show("Hotovo");
+                MessageBox.Show("Hotovo");
 
             }
         }
