@@ -52,8 +52,7 @@ namespace TimeSplitter
                 string line;
                 while ((line = file.ReadLine()) != null)
                 {
-                    Range rng = new Range(line);
-                    ranges.Add(rng);
+                    ranges.Add(new Range(line));
                 }
                 file.Close();
                 file.Dispose();
@@ -66,7 +65,7 @@ namespace TimeSplitter
                 {
                     StreamReader inputFileReader = new StreamReader(inputFileName);
                     Range actualRange = ranges.ElementAt(i);
-                    StreamWriter inputFileWriter = new StreamWriter(actualRange.filename);
+                    StreamWriter outputFileWriter = new StreamWriter(actualRange.filename);
                     int counter = 0;
                     try
                     {
@@ -78,40 +77,40 @@ namespace TimeSplitter
                             // file, truncating anything written there, and restarts numbering at 0.
                             if (time == actualRange.from)
                             {
-                                inputFileWriter.Close();
-                                inputFileWriter.Dispose();
-                                inputFileWriter = new StreamWriter(actualRange.filename);
+                                outputFileWriter.Close();
+                                outputFileWriter.Dispose();
+                                outputFileWriter = new StreamWriter(actualRange.filename);
                                 counter = 0;
                                 line = counter + "\t" + line;
-                                inputFileWriter.WriteLine(line);
+                                outputFileWriter.WriteLine(line);
                                 counter++;
                             }
                             else if (time > actualRange.from && time < actualRange.to)
                             {
                                 line = counter + "\t" + line;
-                                inputFileWriter.WriteLine(line);
+                                outputFileWriter.WriteLine(line);
                                 counter++;
                             }
                             else if (time == actualRange.to)
                             {
                                 line = counter + "\t" + line;
-                                inputFileWriter.WriteLine(line);
+                                outputFileWriter.WriteLine(line);
                                 counter++;
 
                                 i++;
                                 if (i < ranges.Count)
                                 {
                                     actualRange = ranges.ElementAt(i);
-                                    inputFileWriter.Close();
-                                    inputFileWriter.Dispose();
-                                    inputFileWriter = new StreamWriter(actualRange.filename);
+                                    outputFileWriter.Close();
+                                    outputFileWriter.Dispose();
+                                    outputFileWriter = new StreamWriter(actualRange.filename);
                                     counter = 0;
                                 }
                                 else
                                 {
                                     // After the last section the remaining input is not read.
-                                    inputFileWriter.Close();
-                                    inputFileWriter.Dispose();
+                                    outputFileWriter.Close();
+                                    outputFileWriter.Dispose();
                                     break;
                                 }
                             }
@@ -119,7 +118,7 @@ namespace TimeSplitter
                     }
                     finally
                     {
-                        inputFileWriter.Close();
+                        outputFileWriter.Close();
                         inputFileReader.Close();
                     }
                 }
