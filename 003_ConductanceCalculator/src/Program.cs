@@ -54,9 +54,7 @@ namespace ConductanceCalculator
             
             // The factor is the ratio of the conductance at the effective length le to the one at
             // the plain length: short-tube coefficient over length, so the length ratio cancels.
-            double f = ((15 + 12 * lambda2) / (20 + 38 * lambda2 + 12 * lambda2 * lambda2)) * ((20 + 38 * c + 12 * c * c)/(15 + 12 * c));
-
-            return f;
+            return ((15 + 12 * lambda2) / (20 + 38 * lambda2 + 12 * lambda2 * lambda2)) * ((20 + 38 * c + 12 * c * c)/(15 + 12 * c));
         }
 
         public static double MolecularConductance(double length, double diameter, double temperature, double mass)
@@ -118,11 +116,10 @@ namespace ConductanceCalculator
                 
             }
             double conductance = 0;
-            StreamWriter sw;
 
             // The file name carries the pressure value, so runs at different pressures do not
             // overwrite each other.
-            sw = new StreamWriter("conductance-mixed1" + pressure + ".dat");
+            StreamWriter sw = new StreamWriter("conductance-mixed1" + pressure + ".dat");
 
             
 
